@@ -1,0 +1,28 @@
+namespace COMMANDO
+{
+    using BepInEx.Logging;
+
+    internal static class Log
+    {
+        /// <summary>
+        /// Stays null until Init runs.
+        /// </summary>
+        internal static ManualLogSource _logSource;
+
+        /// <summary>
+        /// Must be called before any other member of this class, or the log calls throw
+        /// NullReferenceException.
+        /// </summary>
+        internal static void Init(ManualLogSource logSource)
+        {
+            _logSource = logSource;
+        }
+
+        internal static void LogDebug(object data) => _logSource.LogDebug(data);
+        internal static void LogError(object data) => _logSource.LogError(data);
+        internal static void LogFatal(object data) => _logSource.LogFatal(data);
+        internal static void LogInfo(object data) => _logSource.LogInfo(data);
+        internal static void LogMessage(object data) => _logSource.LogMessage(data);
+        internal static void LogWarning(object data) => _logSource.LogWarning(data);
+    }
+}

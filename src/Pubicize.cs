@@ -1,0 +1,26 @@
+using BepInEx;
+using BepInEx.Configuration;
+using BepInEx.Logging;
+using System.Runtime.CompilerServices;
+using System.Reflection;
+using System.Security;
+using System.Security.Permissions;
+
+using COMMANDO;
+
+[assembly: IgnoresAccessChecksTo("Assembly-CSharp")]
+
+[module: UnverifiableCode]
+
+namespace COMMANDO
+{
+    /// <summary>
+    /// The assembly attribute above lets this code reach non-public Assembly-CSharp members.
+    /// </summary>
+    internal class Pubicize
+    {
+        public void PragmaBalls()
+        {
+        }
+    }
+}
