@@ -7,12 +7,7 @@ using R2API;
 using RoR2;
 using R2API.Utils;
 using RoR2.Skills;
-using R2API.Networking;
-using R2API.Networking.Interfaces;
-using RoR2.Networking;
-using UnityEngine.Networking;
 using EntityStates;
-using RoR2.UI;
 using EntityStates.Commando;
 using RoR2.Projectile;
 
@@ -45,6 +40,7 @@ namespace COMMANDO
         /// </summary>
         public void Awake()
         {
+            Log.Init(Logger);
             // Must run first: the config properties stay null until bound, and AddTokens and the
             // checks below read them.
             RegisterConfigs();
