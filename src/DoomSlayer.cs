@@ -60,7 +60,7 @@ namespace COMMANDO
 
             if (EnableCommandoSecondaryChanges.Value) // M2
             {
-                Vector3 ssize = new Vector3(4f, 4f, 4f);
+                Vector3 scale = new Vector3(4f, 4f, 4f);
 
                 // This edits the shared loaded prefab, so every FMJ projectile spawned from it
                 // inherits the new scale.
@@ -69,8 +69,8 @@ namespace COMMANDO
 
                 // The projectile and its ghost get the same scale so the visual stays matched to
                 // the hitbox.
-                fmjprojectile.transform.localScale = ssize;
-                fmjprojectileghost.transform.localScale = ssize;
+                fmjprojectile.transform.localScale = scale;
+                fmjprojectileghost.transform.localScale = scale;
 
                 // This hook fires for every GenericProjectileBaseState, so the handler filters by
                 // type.
@@ -128,11 +128,11 @@ namespace COMMANDO
 
             if (EnableCommandoSpecialAltChanges.Value) // R Secondary
             {
-                GameObject bruh = Resources.Load<GameObject>("prefabs/projectiles/CommandoGrenadeProjectile");
-                ProjectileImpactExplosion thing = bruh.GetComponent<ProjectileImpactExplosion>();
+                GameObject grenadeProjectile = Resources.Load<GameObject>("prefabs/projectiles/CommandoGrenadeProjectile");
+                ProjectileImpactExplosion impactExplosion = grenadeProjectile.GetComponent<ProjectileImpactExplosion>();
                 // This changes the shared prefab's component. The tooltip below advertises 2000%,
                 // so keep the two in step.
-                thing.blastDamageCoefficient = 2.857143f;
+                impactExplosion.blastDamageCoefficient = 2.857143f;
             }
             
         }
