@@ -77,7 +77,7 @@ namespace COMMANDO
                 On.EntityStates.GenericProjectileBaseState.OnEnter += CommandoM2;
             }
 
-            if (EnableCommandoSecondaryAltChanges.Value) // M2 Secondary
+            if (EnableCommandoSecondaryAltChanges.Value) // M2 ALT
             {
                 On.EntityStates.Commando.CommandoWeapon.FireShotgunBlast.OnEnter += (orig, self) => {
                     // Instance fields are set before orig so this shot's OnEnter uses them; the
@@ -103,7 +103,7 @@ namespace COMMANDO
                 utility.baseMaxStock = 2;
             }
 
-            if (EnableCommandoUtilityAltChanges.Value) // SHIFT Secondary
+            if (EnableCommandoUtilityAltChanges.Value) // SHIFT ALT
             {
                 On.EntityStates.Commando.SlideState.OnEnter += (orig, self) => {
                     // Static fields, shared by every slide, set before orig so this slide uses
@@ -126,7 +126,7 @@ namespace COMMANDO
                 };
             }
 
-            if (EnableCommandoSpecialAltChanges.Value) // R Secondary
+            if (EnableCommandoSpecialAltChanges.Value) // R ALT
             {
                 GameObject grenadeProjectile = Resources.Load<GameObject>("prefabs/projectiles/CommandoGrenadeProjectile");
                 ProjectileImpactExplosion impactExplosion = grenadeProjectile.GetComponent<ProjectileImpactExplosion>();
